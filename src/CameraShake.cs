@@ -1,0 +1,64 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Tilts ShakedObject randomly each frame while the player is flying in the Game state, scaled by
+/// the runner's speed.
+/// </summary>
+public class CameraShake : MonoBehaviour
+{
+public float shake_intensity;
+public Runner runner;
+public float PlayerSpeed;
+public Transform ShakedObject;
+private Vector3 originPosition; 
+private Quaternion originRotation;
+public float shakecoef;
+
+
+	private IEnumerator GrabMyScript()
+	{
+
+		// Looks up the Player only after 0.1 s; Update also looks it up itself while runner is
+		// still null.
+		yield return new WaitForSeconds (0.1f);
+	 runner = GameObject.FindWithTag("Player").GetComponent<Runner>();
+	}
+
+
+	void Start ()
+{
+		 StartCoroutine(GrabMyScript());
+    originPosition = ShakedObject.transform.position; 
+    originRotation = ShakedObject.transform.rotation;
+  
+	
+
+
+}
+	void Update ()
+{
+	if (runner == null)
+		{
+			runner = GameObject.FindWithTag("Player").GetComponent<Runner>();
+		}
+	PlayerSpeed = runner.speed; 
+
+		// The origin is re-read every frame, so each shake starts from the rotation left by the
+		// previous frame.
+		originPosition = ShakedObject.transform.position; 
+	    originRotation = ShakedObject.transform.rotation;
+
+		if (NGameMenu.Instance.State == GameState.Game && BarrierGenerator.isFlying ) 
+		{
+			// For example, speed 10 with shakecoef 0.01 gives intensity 0.1, so each component
+			// moves by at most 0.02.
+			shake_intensity = PlayerSpeed * shakecoef; 
+
+			ShakedObject.transform.rotation = new Quaternion (originRotation.x + Random.Range (-shake_intensity, shake_intensity) * .2f, originRotation.y + Random.Range (-shake_intensity, shake_intensity) * .2f, originRotation.z + Random.Range (-shake_intensity, shake_intensity) * .2f, originRotation.w + Random.Range (-shake_intensity, shake_intensity) * .2f);
+
+
+		}
+
+}
+}
