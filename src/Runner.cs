@@ -129,7 +129,7 @@ public GameObject PigHit2;
 	void Update()
 	{
 		// All input and timers are frozen unless the menu reports the run state.
-		if (NGameMenu.Instance.State == GameState.GameState_Run)
+		if (NGameMenu.Instance.State == GameState.Game)
 		{
 			if(gameover)
 			{
@@ -285,7 +285,7 @@ public GameObject PigHit2;
 	void FixedUpdate()
 	{
 		
-		if (NGameMenu.Instance.State == GameState.GameState_Run)
+		if (NGameMenu.Instance.State == GameState.Game)
 		{
 		// Distance is summed per physics step from actual displacement, so lateral lane moves also
 		// count.
@@ -328,7 +328,7 @@ public GameObject PigHit2;
 		
 	Vector3 fwd = transform.TransformDirection(Vector3.forward);
 	
-	if(NGameMenu.Instance.State == GameState.GameState_Run)
+	if(NGameMenu.Instance.State == GameState.Game)
 	{	
 	if(!isFlying)
 	{	
@@ -430,7 +430,7 @@ public GameObject PigHit2;
 	
 	void MoveLeft() 
 	{
-		if(NGameMenu.Instance.State == GameState.GameState_Run)
+		if(NGameMenu.Instance.State == GameState.Game)
 	{	
 			// Lane index stays within 0..columnCount-1.
 			if(track > 0 ) {
@@ -455,7 +455,7 @@ public GameObject PigHit2;
 
 	void MoveRight() 
 	{
-		if(NGameMenu.Instance.State == GameState.GameState_Run)
+		if(NGameMenu.Instance.State == GameState.Game)
 	{	
 			if(track < barrierGenerator.columnCount-1) {
 				track++;
@@ -480,7 +480,7 @@ public GameObject PigHit2;
 	
 	void StartJump() 
 	{
-		if(NGameMenu.Instance.State == GameState.GameState_Run)
+		if(NGameMenu.Instance.State == GameState.Game)
 	{
 			if(!jump && !isFlying){
 				// Frees vertical movement for the jump; landing on "ground" freezes it again.
@@ -511,7 +511,7 @@ public GameObject PigHit2;
     }
 
         void OnTriggerEnter(Collider col) {
-			if(NGameMenu.Instance.State == GameState.GameState_Run)
+			if(NGameMenu.Instance.State == GameState.Game)
 	{	
 		if(col.collider.tag == "Bonus"){
 			score += 10;
@@ -531,9 +531,8 @@ public GameObject PigHit2;
 	
 	void SpawnParticle(Vector3 ParticlePosition)
 	{
-		// Replaces the field with the new instance, so later spawns clone the previous clone.
-		BonusParticle = Instantiate(BonusParticle) as GameObject;
-		BonusParticle.transform.position= ParticlePosition;
+		GameObject particle = Instantiate(BonusParticle) as GameObject;
+		particle.transform.position= ParticlePosition;
 	}
 	
 	void OnCollisionEnter (Collision col){ 
@@ -548,7 +547,7 @@ public GameObject PigHit2;
         jump = false;
         jumpUp = false;
 		}
-			if(NGameMenu.Instance.State == GameState.GameState_Run && (col.collider.tag == "Barrier"))
+			if(NGameMenu.Instance.State == GameState.Game && (col.collider.tag == "Barrier"))
 		{
 			// A barrier contact counts only if the raycasts in FixedUpdate also saw an obstacle
 			// near.

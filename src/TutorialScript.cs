@@ -37,7 +37,7 @@ public class TutorialScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		if(NGameMenu.Instance.State == NGameMenu.States.bGame)
+		if(NGameMenu.Instance.State == GameState.Game)
 		{
 			Timer += Time.deltaTime;
 			// After two seconds of play the skip button stays hidden.
