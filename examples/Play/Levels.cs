@@ -336,7 +336,7 @@ public static class Levels
 			return s;
 		Runner runner = player.GetComponent<Runner>();
 		s += " | distance " + distanceLabel.text + " | " + scoreLabel.text + " | lane " + runner.track
-			+ " | height " + player.transform.position.y.ToString("0.00") + " | speed " + runner.speed.ToString("0.0")
+			+ " | height " + (Math.Round(player.transform.position.y, 2) + 0.0).ToString("0.00") + " | speed " + runner.speed.ToString("0.0")
 			+ " | anim " + runner.anim.playingName + (runner.isFlying ? " | flying" : "");
 		s += Shown(tutorial.SpriteRight, "prompt Right") + Shown(tutorial.SpriteLeft, "prompt Left") + Shown(tutorial.SpriteUp, "prompt Up")
 			+ Shown(tutorial.SpriteDown, "prompt Down") + Shown(tutorial.skiptutorialGO, "skip") + Shown(goLabel, "go");
