@@ -50,22 +50,6 @@ namespace UnityEngine
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		internal static HashSet<Tuple<BoxCollider, BoxCollider>> touching = new HashSet<Tuple<BoxCollider, BoxCollider>>();
 
-		static List<BoxCollider> Boxes()
-		{
-			List<BoxCollider> list = new List<BoxCollider>();
-			foreach (GameObject go in Host.objects)
-			{
-				if (!go.activeInHierarchy)
-					continue;
-				foreach (Component c in go.components)
-				{
-					if (c is BoxCollider && !c.destroyed)
-						list.Add((BoxCollider)c);
-				}
-			}
-			return list;
-		}
-
 		static bool Frozen(Rigidbody rb, int axis)
 		{
 			return ((int)rb.constraints & (2 << axis)) != 0;
@@ -75,11 +59,10 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			float dt = Time.deltaTime;
-			List<BoxCollider> boxes = Boxes();
-			foreach (GameObject go in Host.objects.ToArray())
+			List<BoxCollider> boxes = Host.Active<BoxCollider>();
+			foreach (Rigidbody rb in Host.Active<Rigidbody>())
 			{
-				Rigidbody rb = go.GetComponent<Rigidbody>();
-				if (rb == null || rb.isKinematic || !go.activeInHierarchy)
+				if (rb.isKinematic)
 					continue;
 				if (rb.useGravity && !Frozen(rb, 1))
 					rb.velocity += gravity * dt;
@@ -89,7 +72,7 @@ namespace UnityEngine
 					if (Frozen(rb, i))
 						step[i] = 0;
 				}
-				go.transform.position += step;
+				rb.transform.position += step;
 			}
 			HashSet<Tuple<BoxCollider, BoxCollider>> now = new HashSet<Tuple<BoxCollider, BoxCollider>>();
 			for (int i = 0; i < boxes.Count; i++)
@@ -114,7 +97,7 @@ namespace UnityEngine
 					continue;
 				foreach (BoxCollider b in boxes)
 				{
-					if (b.gameObject != a.gameObject && !b.isTrigger && b.gameObject != null)
+					if (b.gameObject != a.gameObject && !b.isTrigger)
 						PushOut(a, b, rb);
 				}
 			}
@@ -179,7 +162,7 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit();
 			bool found = false;
-			foreach (BoxCollider box in Boxes())
+			foreach (BoxCollider box in Host.Active<BoxCollider>())
 			{
 				Vector3 min = box.min, max = box.max, o = ray.origin, d = ray.direction;
 				if (o.x > min.x && o.x < max.x && o.y > min.y && o.y < max.y && o.z > min.z && o.z < max.z)
