@@ -38,16 +38,18 @@ public float shakecoef;
 }
 	void Update ()
 {
+	// Nothing to shake by until the player exists.
+	if (runner == null && GameObject.FindWithTag("Player") == null)
+		return;
 	if (runner == null)
 		{
 			runner = GameObject.FindWithTag("Player").GetComponent<Runner>();
 		}
 	PlayerSpeed = runner.speed; 
 
-		// The origin is re-read every frame, so each shake starts from the rotation left by the
-		// previous frame.
+		// The rotation origin stays the one read at Start: each shake starts from it, and it is
+		// restored once the shake ends.
 		originPosition = ShakedObject.transform.position; 
-	    originRotation = ShakedObject.transform.rotation;
 
 		if (NGameMenu.Instance.State == GameState.Game && BarrierGenerator.isFlying ) 
 		{
@@ -58,6 +60,10 @@ public float shakecoef;
 			ShakedObject.transform.rotation = new Quaternion (originRotation.x + Random.Range (-shake_intensity, shake_intensity) * .2f, originRotation.y + Random.Range (-shake_intensity, shake_intensity) * .2f, originRotation.z + Random.Range (-shake_intensity, shake_intensity) * .2f, originRotation.w + Random.Range (-shake_intensity, shake_intensity) * .2f);
 
 
+		}
+		else
+		{
+			ShakedObject.transform.rotation = originRotation;
 		}
 
 }

@@ -81,9 +81,9 @@ public static class ProjectInfo
         {
             AvailableLanguages[i] = LanguageKeyCompare[_langs[i]];
         }
-        // Only LandscapeLeft counts as landscape; the result is written back to the file at the
+        // Either landscape side counts as landscape; the result is written back to the file at the
         // end.
-        node["project_info"]["orientation"] = Screen.orientation == ScreenOrientation.LandscapeLeft ? "landscape" : "portrait";
+        node["project_info"]["orientation"] = Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeRight ? "landscape" : "portrait";
 
         text = File.ReadAllText(Application.streamingAssetsPath + "/am_builds.txt");
 

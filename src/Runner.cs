@@ -327,7 +327,7 @@ public GameObject PigHit2;
 	Debug.DrawRay(rayorigin, transform.forward, Color.red);
 		
 	Vector3 fwd = transform.TransformDirection(Vector3.forward);
-	
+	}
 	if(NGameMenu.Instance.State == GameState.Game)
 	{	
 	if(!isFlying)
@@ -389,7 +389,6 @@ public GameObject PigHit2;
 	}
 	
 	}
-	}
 
 	
 	void OnPowerUpPick()
@@ -403,10 +402,9 @@ public GameObject PigHit2;
 	
 	void OnBecomeKinematic()
 	{
-		// Each assignment replaces the previous one, so only the last constraint remains in
-		// effect.
+		// Freezes both X and Y.
 		transform.rigidbody.constraints = RigidbodyConstraints.FreezePositionX;
-		transform.rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
+		transform.rigidbody.constraints |= RigidbodyConstraints.FreezePositionY;
 	}
 	
 	void Freeze()
@@ -550,8 +548,8 @@ public GameObject PigHit2;
 			if(NGameMenu.Instance.State == GameState.Game && (col.collider.tag == "Barrier"))
 		{
 			// A barrier contact counts only if the raycasts in FixedUpdate also saw an obstacle
-			// near.
-			if(raycastcollided == true)
+			// near; the first such hit ends the run, later ones are ignored.
+			if(raycastcollided == true && !gameover)
 			{
 			gameover = true;
 			canMoveUp = false;

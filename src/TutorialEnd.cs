@@ -16,8 +16,8 @@ public class TutorialEnd : MonoBehaviour
 	
 	void Update () 
 	{
-		// Retries the lookup each frame until both components are found.
-		if(barrier == null || runner == null)
+		// Retries the lookup each frame, once the player exists, until both components are found.
+		if((barrier == null || runner == null) && GameObject.FindWithTag("Player") != null)
 		{
 		runner = GameObject.FindWithTag("Player").GetComponent<Runner>();
 		barrier = GameObject.FindWithTag("Player").GetComponent<BarrierGenerator>();

@@ -37,7 +37,9 @@ public class TutorialScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		if(NGameMenu.Instance.State == GameState.Game)
+		// Once TutorialEnd is passed, the steps' End flags, which the runner still sets on each
+		// move, no longer reset its speed.
+		if(NGameMenu.Instance.State == GameState.Game && !BarrierGenerator.bIsTutorialEnded)
 		{
 			Timer += Time.deltaTime;
 			// After two seconds of play the skip button stays hidden.

@@ -173,17 +173,19 @@ public class Game
 		BarrierGenerator gen = runner.barrierGenerator;
 		Put(gen.PowerUpPrefab, Ahead(runner, 2, 1));
 		GameObject bonus = Put(gen.bonusPrefub, Ahead(runner, 80, 0.6f) + new Vector3(6, 0, 0));
+		Transform shaken = Camera.main.GetComponent<CameraShake>().ShakedObject;
+		Quaternion still = shaken.rotation;
 		Levels.Frames(30);
 		Assert.True(runner.isFlying);
 		Assert.Equal(3, runner.transform.position.y);
 		Assert.True(runner.speed > 10);
 		Assert.True(bonus.transform.position.y > 2.5f);
-		Transform shaken = Camera.main.GetComponent<CameraShake>().ShakedObject;
 		Quaternion before = shaken.rotation;
 		Host.Frame();
 		Assert.NotEqual(before, shaken.rotation);
 		Levels.Frames(130);
 		Assert.False(runner.isFlying);
+		Assert.Equal(still, shaken.rotation);
 		Levels.Frames(60);
 		Assert.InRange(runner.transform.position.y, -0.05f, 0.05f);
 		Assert.InRange(bonus.transform.position.y, 0.6f, 1);
@@ -201,9 +203,12 @@ public class Game
 		Assert.True(runner.PigHit.activeSelf);
 		Assert.Equal("crash", runner.anim.playingName);
 		Assert.Equal(GameState.Game, NGameMenu.Instance.State);
-		Levels.Frames(75);
+		// Past 250 units the schedule accelerates, so the stopped runner creeps into the barrier again.
+		runner.speedInc = 0.001f;
+		Levels.Frames(150);
 		Assert.Equal(1, Count("sound: loose"));
 		Assert.Equal(GameState.Lost, NGameMenu.Instance.State);
+		Assert.True(runner.rigidbody.isKinematic);
 		Assert.True(NGameMenu.Instance.recordLabel.gameObject.activeInHierarchy);
 		Assert.EndsWith(" - 30", NGameMenu.Instance.recordLabel.text);
 		Assert.Equal(30, PlayerPrefs.GetInt("score0"));
