@@ -38,12 +38,13 @@ public float shakecoef;
 }
 	void Update ()
 {
-	// Nothing to shake by until the player exists.
-	if (runner == null && GameObject.FindWithTag("Player") == null)
-		return;
 	if (runner == null)
 		{
-			runner = GameObject.FindWithTag("Player").GetComponent<Runner>();
+			// Nothing to shake by until the player exists.
+			GameObject player = GameObject.FindWithTag("Player");
+			if (player == null)
+				return;
+			runner = player.GetComponent<Runner>();
 		}
 	PlayerSpeed = runner.speed; 
 
