@@ -94,11 +94,11 @@ public GameObject PigHit2;
 		
 		// Example: segmentWidth 9 and 3 columns give 3-unit lanes; with the generator at x 0,
 		// centres are -3, 0 and 3.
-		float segmentWidth = barrierGenerator.segmentWidth / barrierGenerator.columnCount;
+		float trackWidth = barrierGenerator.segmentWidth / barrierGenerator.columnCount;
 		float xPos = barrierGenerator.transform.position.x - barrierGenerator.segmentWidth * 0.5f;
 		
 		for(int i = 0; i < barrierGenerator.columnCount; i++){
-			tracks[i] = xPos + i * segmentWidth + segmentWidth * 0.5f;
+			tracks[i] = xPos + i * trackWidth + trackWidth * 0.5f;
 		}
 		
 		tform = transform;
@@ -291,7 +291,7 @@ public GameObject PigHit2;
 		// count.
 		distanceTravelled += Vector3.Distance(transform.position, lastPosition);
 		lastPosition = transform.position;
-		CharFabric.distancetravelled = (int)Mathf.RoundToInt(distanceTravelled);
+		CharFabric.distancetravelled = Mathf.RoundToInt(distanceTravelled);
 
 		
 	chestvector = chest.transform.position;
@@ -325,8 +325,6 @@ public GameObject PigHit2;
 		}
 		
 	Debug.DrawRay(rayorigin, transform.forward, Color.red);
-		
-	Vector3 fwd = transform.TransformDirection(Vector3.forward);
 	}
 	if(NGameMenu.Instance.State == GameState.Game)
 	{	
