@@ -18,9 +18,8 @@ public class CharFabric : MonoBehaviour {
 		highscore = PlayerPrefs.GetInt ("HighScore");
 
 		distancetravelled = 0; 
-		int g = 0;
 		// Always spawns the first prefab in prefubs.
-		GameObject robotobj = Instantiate(prefubs[g]) as GameObject;
+		GameObject robotobj = Instantiate(prefubs[0]) as GameObject;
 		cam.Runner = robotobj.transform.FindChild("PointForCamera");
 
 	}
