@@ -16,7 +16,7 @@ private Quaternion originRotation;
 public float shakecoef;
 
 
-	private IEnumerator GrabMyScript()
+	private IEnumerator GrabRunnerScript()
 	{
 
 		// Looks up the Player only after 0.1 s; Update also looks it up itself while runner is
@@ -28,7 +28,7 @@ public float shakecoef;
 
 	void Start ()
 {
-		 StartCoroutine(GrabMyScript());
+		 StartCoroutine(GrabRunnerScript());
     originPosition = ShakedObject.transform.position; 
     originRotation = ShakedObject.transform.rotation;
   
