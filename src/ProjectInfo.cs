@@ -26,7 +26,7 @@ public static class ProjectInfo
             for (int i = 0; i < languages.Count; i++)
             {
                 // Codes outside the ten in LanguageKeyCompare throw KeyNotFoundException.
-                BuildLanguages[i] = LanguageKeyCompare[(string)languages[i]];
+                BuildLanguages[i] = LanguageKeyCompare[languages[i]];
             }
             payment = paym;
             unlock = unl;
@@ -135,7 +135,7 @@ public static class ProjectInfo
                     inarray = false;
                 }
             }
-            sw.Write((text[i]));
+            sw.Write(text[i]);
             if (text[i] == '{')
             {
                 sw.Write('\n');
