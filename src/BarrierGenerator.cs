@@ -86,7 +86,6 @@ public class BarrierGenerator : MonoBehaviour {
 
 
 
-		int a;
 		Vector3 position = tform.position;
 		// when ahead no enough road segments - create new segment
 		if (position.z + segmentLength * 10 > distance)
@@ -103,7 +102,7 @@ public class BarrierGenerator : MonoBehaviour {
 			// Chances grow on each level up only while difficulty is below difficultyCount.
 			if (++difficulty < difficultyCount)
 			{
-				for (a = 0; a < barrierPrefubs.Length; ++a)
+				for (int a = 0; a < barrierPrefubs.Length; ++a)
 				{
 					barrierChance[a] += barrierChanceIncrement[a];
 				}
