@@ -9,7 +9,7 @@ using AlbeTec;
 public class AppSettings
 {
     static bool banner;
-    static string boundle;
+    static string bundle;
     static float screenWidth;
     static float screenHeight;
     static SystemLanguage language = SystemLanguage.Unknown;
@@ -21,14 +21,14 @@ public class AppSettings
 		TextAsset txt = Resources.Load(path) as TextAsset;
         XMLParser parser = new XMLParser();
         XMLNode hash = parser.Parse(txt.text);
-        XMLNodeList nodes1 = (XMLNodeList)hash["body"];
-        XMLNodeList _build = FindNode(nodes1, "Build");
+        XMLNodeList body = (XMLNodeList)hash["body"];
+        XMLNodeList _build = FindNode(body, "Build");
         XMLNodeList _banner = FindNode(_build, "Banner");
         // bool.Parse takes only "true" or "false", in any case; an absent value gives an empty
         // string and throws.
         banner = bool.Parse(GetValue(_banner, "Banner"));
-        XMLNodeList _boundle = FindNode(_build, "BundleIdentifier");
-        boundle = GetValue(_boundle, "BundleIdentifier");
+        XMLNodeList _bundle = FindNode(_build, "BundleIdentifier");
+        bundle = GetValue(_bundle, "BundleIdentifier");
         XMLNodeList _languages = FindNode(_build, "Language");
         string cut = GetValue(_languages, "Language");
         List<string> list = new List<string>();
@@ -50,7 +50,7 @@ public class AppSettings
         screenHeight = banner ? Screen.height * 0.84f : Screen.height;
     }
     public static bool Banner { get { return banner; } }
-    public static string Boundle { get { return boundle; } }
+    public static string Bundle { get { return bundle; } }
     public static float ScreenWidth { get { return screenWidth; } }
     public static float ScreenHeight { get { return screenHeight; } }
     public static SystemLanguage Language { get { return language; } }

@@ -39,7 +39,7 @@ public class Settings
 	public void AppSettingsReadsTheBuildAndChoosesTheLanguage()
 	{
 		Assert.True(AppSettings.Banner);
-		Assert.Equal("com.example.runner", AppSettings.Boundle);
+		Assert.Equal("com.example.runner", AppSettings.Bundle);
 		Assert.Equal(1920 * 0.84f, AppSettings.ScreenHeight);
 		Assert.Equal("Russian", new Fresh("Application", "systemLanguage", "Russian").Call("AppSettings", "get_Language").ToString());
 		Assert.Equal("English", new Fresh("Application", "systemLanguage", "German").Call("AppSettings", "get_Language").ToString());
