@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The game's jobs, through the levels that examples/Play builds, driven by frames and input as a
+// The game through the levels that examples/Play builds, driven by frames and input as a
 // player would. Each test starts clean: level 0, empty PlayerPrefs, a fixed Random seed.
 public class Game
 {
