@@ -16,11 +16,15 @@ public class TutorialEnd : MonoBehaviour
 	
 	void Update () 
 	{
-		// Retries the lookup each frame, once the player exists, until both components are found.
-		if((barrier == null || runner == null) && GameObject.FindWithTag("Player") != null)
+		// Retries the lookup each frame until both components are found.
+		if(barrier == null || runner == null)
 		{
-		runner = GameObject.FindWithTag("Player").GetComponent<Runner>();
-		barrier = GameObject.FindWithTag("Player").GetComponent<BarrierGenerator>();
+		// Nothing to look in until the player exists.
+		GameObject player = GameObject.FindWithTag("Player");
+		if(player == null)
+			return;
+		runner = player.GetComponent<Runner>();
+		barrier = player.GetComponent<BarrierGenerator>();
 		}
 	}
 	
